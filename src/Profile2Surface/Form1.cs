@@ -31,6 +31,8 @@ namespace Profile2Surface
             // Setting Text raises the TextChanged handlers, which parse the box back into Params.
             ZResolutionBox.Text = Convert.ToString(Params.ZResolution);
             Radialresbox.Text = Convert.ToString(Params.RadialResolution);
+            // The alignment lasts for the session; checking its box raises the handler that clears the others.
+            new[] { ZUpperCB, ZLowerCB, ZNoneCB }[Params.Z_align - 1].Checked = true;
             
         }
 
