@@ -40,6 +40,7 @@ namespace Revolved_Extrude
             // The tolerance control accepts 0.00001 to 1.0; a stored value outside that range
             // makes setting Value throw.
             numericUpDown1.Value = (decimal) Params.Tolerance;
+            checkBox1.Checked = Params.Invert;
         }
 
         /// <summary>
