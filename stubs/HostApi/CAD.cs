@@ -63,23 +63,24 @@ namespace CamBam.CAD
                         double[] v = Numbers(vertex);
                         poly.Points.Add(new PolylineItem(new Point3F(v[0], v[1], 0), v.Length > 2 ? v[2] : 0));
                     }
-                    AddLoaded(poly);
+                    LastLayer().Entities.Add(poly);
                 }
                 else if (words[0] == "circle")
                 {
                     double[] c = Numbers(words[1]);
-                    AddLoaded(new Circle { Center = new Point3F(c[0], c[1], 0), Diameter = Numbers(words[2])[0] });
+                    LastLayer().Entities.Add(new Circle { Center = new Point3F(c[0], c[1], 0), Diameter = Numbers(words[2])[0] });
                 }
                 else
                     throw new FormatException("Not a drawing line: " + line);
             }
-            if (Layers.Count == 0) Layers.Add(new Layer { Name = "Default" });
+            LastLayer();
         }
 
-        void AddLoaded(Entity entity)
+        /// <summary>The layer that loaded entities go on; with no layer line, one is made.</summary>
+        Layer LastLayer()
         {
             if (Layers.Count == 0) Layers.Add(new Layer { Name = "Default" });
-            Layers[Layers.Count - 1].Entities.Add(entity);
+            return Layers[Layers.Count - 1];
         }
 
         static double[] Numbers(string text) => text.Split(',').Select(n => double.Parse(n, CultureInfo.InvariantCulture)).ToArray();
@@ -191,17 +192,17 @@ namespace CamBam.CAD
         public ShapeList DetectRegions()
         {
             List<Polyline> closed = this.Select(item => item.Shape as Polyline).Where(p => p != null && p.Closed).ToList();
-            Func<Polyline, List<Polyline>> around = p => closed.Where(o => o != p && o.Contains(p.FirstPoint)).ToList();
-            Func<Polyline, Polyline> parent = p => around(p).OrderBy(o => Math.Abs(o.Area())).FirstOrDefault();
+            Dictionary<Polyline, List<Polyline>> around = closed.ToDictionary(p => p, p => closed.Where(o => o != p && o.Contains(p.FirstPoint)).ToList());
+            Dictionary<Polyline, Polyline> parent = closed.ToDictionary(p => p, p => around[p].OrderBy(o => Math.Abs(o.Area())).FirstOrDefault());
             var regions = new ShapeList();
             foreach (ShapeListItem item in this)
             {
                 var poly = item.Shape as Polyline;
                 if (!closed.Contains(poly))
                     regions.Add(item);
-                else if (around(poly).Count % 2 == 0)
+                else if (around[poly].Count % 2 == 0)
                 {
-                    List<Polyline> holes = closed.Where(h => parent(h) == poly).ToList();
+                    List<Polyline> holes = closed.Where(h => parent[h] == poly).ToList();
                     regions.Add(holes.Count == 0 ? item : new ShapeListItem { Shape = new Region { OuterCurve = poly, HoleCurves = holes } });
                 }
             }

@@ -101,14 +101,13 @@ namespace CamBam.CAD
                 if (to - from > 1e-9)
                 {
                     double t0 = (from - position) / length, t1 = (to - position) / length;
-                    part.Points.Add(new PolylineItem(PointAt(i, t0), Math.Tan(Math.Atan(Points[i].Bulge) * (t1 - t0))));
+                    // A piece starts where the one before it ended.
+                    if (part.Points.Count == 0) part.Points.Add(new PolylineItem(PointAt(i, t0), 0));
+                    part.Points[part.Points.Count - 1].Bulge = Math.Tan(Math.Atan(Points[i].Bulge) * (t1 - t0));
                     part.Points.Add(new PolylineItem(PointAt(i, t1), 0));
                 }
                 position += length;
             }
-            // Neighbouring pieces share their end points.
-            for (int i = part.Points.Count - 3; i > 0; i -= 2)
-                part.Points.RemoveAt(i);
             if (part.Points.Count == 0) part.Points.Add(new PolylineItem(PointAtDistance(start), 0));
             return part;
         }

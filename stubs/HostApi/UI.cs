@@ -86,8 +86,8 @@ namespace CamBam.UI
             foreach (Layer layer in CADFile.Layers)
                 foreach (Entity entity in layer.Entities)
                     Items.Add(entity);
-            foreach (Entity entity in selected)
-                if (Items.Contains(entity)) SetSelected(Items.IndexOf(entity), true);
+            foreach (int line in selected.Select(Items.IndexOf).Where(line => line >= 0))
+                SetSelected(line, true);
             EndUpdate();
         }
     }
