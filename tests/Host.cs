@@ -1,5 +1,5 @@
 // Test helper: the stand-in host on its own UI thread with both plug-ins loaded, shared by every
-// test because the plug-ins keep static references to the first view. A timer closes the message
+// test because the host's main window and the plug-ins' settings are static. A timer closes the message
 // boxes that the plug-ins show and records their texts.
 using System;
 using System.Collections.Generic;

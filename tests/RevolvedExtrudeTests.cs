@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CamBam.CAD;
+using CamBam.UI;
 using Revolved_Extrude;
 using Xunit;
 
@@ -49,6 +50,18 @@ namespace Tests
                 Host.Near(-10, min.Z); Host.Near(10, max.Z);
                 Assert.Contains(s, Host.View.Items.Cast<Entity>());
                 Assert.Equal(new[] { "Adding Revolved Surface" }, Host.UndoPoints);
+                // After the user opens another drawing, Run works on that drawing's view.
+                ICADView first = Host.UI.ActiveView;
+                try
+                {
+                    Host.UI.ActiveView = new CADView(new CADFile());
+                    Host.Load("polyline 0,0 5,0 5,10 0,10");
+                    Host.Select(0);
+                    Run("200");
+                    Host.Near(5, Host.Check(Host.Surfaces.Single()).max.X);
+                }
+                finally { Host.UI.ActiveView = first; }
+                Assert.Single(Host.Surfaces);
             });
         }
 

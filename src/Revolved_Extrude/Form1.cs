@@ -123,6 +123,10 @@ namespace Revolved_Extrude
 					ThisApplication.AddLogMessage("Registry Read Error " + e);
 					return null;
 				}
+				finally
+				{
+					prgRegKey.Close();
+				}
 			}
 		}
 
@@ -137,6 +141,9 @@ namespace Revolved_Extrude
 				Microsoft.Win32.RegistryKey prgRegKeyApp = prgRegKeyDB.CreateSubKey(AppName);
 				Microsoft.Win32.RegistryKey prgRegKey = prgRegKeyApp.CreateSubKey(Section);
 				prgRegKey.SetValue(Key, Setting);
+				prgRegKey.Close();
+				prgRegKeyApp.Close();
+				prgRegKeyDB.Close();
 
 				return true;
 			}

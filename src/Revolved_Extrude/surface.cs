@@ -12,10 +12,10 @@ namespace Revolved_Extrude
 
 	{
 		/// <summary>
-		/// Both the view and file are captured once when the class is first used, not per run.
+		/// Both the view and file are the active ones at each use, so a run works on the drawing in view.
 		/// </summary>
-		private static ICADView view = CamBamUI.MainUI.ActiveView;
-		private static CADFile myfile = view.CADFile;
+		private static ICADView view { get { return CamBamUI.MainUI.ActiveView; } }
+		private static CADFile myfile { get { return view.CADFile; } }
 
 		public void main() {
 			if ( view.SelectedEntities.Length == 0) {
