@@ -94,12 +94,12 @@ namespace Tests
                 var form = Host.Open<Revolved_Extrude.Form1>(1);
                 Assert.NotNull(form.Icon);
                 Assert.Same(Host.UI, form.Owner);
-                form.numericUpDown1.Value = 0.005m;
+                form.ToleranceBox.Value = 0.005m;
                 form.Radialresbox.Text = "48";
                 form.CloseButton.PerformClick();
 
                 form = Host.Open<Revolved_Extrude.Form1>(1);
-                Assert.Equal(0.005m, form.numericUpDown1.Value);
+                Assert.Equal(0.005m, form.ToleranceBox.Value);
                 Assert.Equal("48", form.Radialresbox.Text);
                 form.Radialresbox.Text = "abc";
                 Assert.Equal(new[] { "Not a valid number format" }, Host.Messages);

@@ -20,8 +20,8 @@ namespace Tests
         static Form1 RunAgain(Form1 form, string radialCount, decimal tolerance = 0.01m, bool invert = false)
         {
             form.Radialresbox.Text = radialCount;
-            form.numericUpDown1.Value = tolerance;
-            form.checkBox1.Checked = invert;
+            form.ToleranceBox.Value = tolerance;
+            form.InvertCB.Checked = invert;
             form.RunButton.PerformClick();
             return form;
         }
@@ -90,7 +90,7 @@ namespace Tests
                 Host.Near(-volumes[0], volumes[2]);
                 // The dialog opens again with the Invert Faces that Run would use.
                 form.CloseButton.PerformClick();
-                Assert.True(Host.Open<Form1>(1).checkBox1.Checked);
+                Assert.True(Host.Open<Form1>(1).InvertCB.Checked);
             });
         }
 

@@ -144,7 +144,7 @@ namespace Profile2Surface
             this.Radialresbox.Name = "Radialresbox";
             this.Radialresbox.Size = new System.Drawing.Size(75, 20);
             this.Radialresbox.TabIndex = 11;
-            this.Radialresbox.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.Radialresbox.TextChanged += new System.EventHandler(this.Radialresbox_TextChanged);
             // 
             // Form1
             // 

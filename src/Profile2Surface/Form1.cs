@@ -153,10 +153,7 @@ namespace Profile2Surface
             }
         }
 
-        /// <summary>
-        /// The designer wires this handler to Radialresbox.
-        /// </summary>
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void Radialresbox_TextChanged(object sender, EventArgs e)
         {
             Params.RadialResolution = Text2Int(Radialresbox.Text);
         }

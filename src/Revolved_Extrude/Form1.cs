@@ -14,11 +14,11 @@ namespace Revolved_Extrude
 	{
 		public System.Windows.Forms.Button RunButton;
 		public System.Windows.Forms.Button CloseButton;
-		private System.Windows.Forms.Label ZRes;
+		private System.Windows.Forms.Label ToleranceLabel;
 		private System.Windows.Forms.Label RadialRes;
 		public System.Windows.Forms.TextBox Radialresbox;
-		public System.Windows.Forms.NumericUpDown numericUpDown1;
-		public System.Windows.Forms.CheckBox checkBox1;
+		public System.Windows.Forms.NumericUpDown ToleranceBox;
+		public System.Windows.Forms.CheckBox InvertCB;
 		private System.ComponentModel.IContainer components = null;
 
 		public Form1()
@@ -39,8 +39,8 @@ namespace Revolved_Extrude
             Radialresbox.Text = Convert.ToString(Params.RadialResolution);
             // The tolerance control accepts 0.00001 to 1.0; a stored value outside that range
             // makes setting Value throw.
-            numericUpDown1.Value = (decimal) Params.Tolerance;
-            checkBox1.Checked = Params.Invert;
+            ToleranceBox.Value = (decimal) Params.Tolerance;
+            InvertCB.Checked = Params.Invert;
         }
 
         /// <summary>
@@ -64,21 +64,21 @@ namespace Revolved_Extrude
 			this.Close();
 		}
 
-		private void textBox1_TextChanged(object sender, EventArgs e)
+		private void Radialresbox_TextChanged(object sender, EventArgs e)
 		{
 			// Every keystroke updates the setting; an empty or invalid box gives 0, which main
 			// rejects before running.
 			Params.RadialResolution = Text2Int(Radialresbox.Text);
 		}
 
-		private void checkBox1_CheckedChanged(object sender, EventArgs e)
+		private void InvertCB_CheckedChanged(object sender, EventArgs e)
 		{
-			Params.Invert = (checkBox1.Checked ? true : false);
+			Params.Invert = (InvertCB.Checked ? true : false);
 		}
 
-		private void numericUpDown1_ValueChanged(object sender, EventArgs e)
+		private void ToleranceBox_ValueChanged(object sender, EventArgs e)
 		{
-			Params.Tolerance = (double) numericUpDown1.Value;
+			Params.Tolerance = (double) ToleranceBox.Value;
 		}
 		
 		private int Text2Int(string value) {
@@ -169,12 +169,12 @@ namespace Revolved_Extrude
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
 			this.RunButton = new System.Windows.Forms.Button();
 			this.CloseButton = new System.Windows.Forms.Button();
-			this.ZRes = new System.Windows.Forms.Label();
+			this.ToleranceLabel = new System.Windows.Forms.Label();
 			this.RadialRes = new System.Windows.Forms.Label();
 			this.Radialresbox = new System.Windows.Forms.TextBox();
-			this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).BeginInit();
+			this.ToleranceBox = new System.Windows.Forms.NumericUpDown();
+			this.InvertCB = new System.Windows.Forms.CheckBox();
+			((System.ComponentModel.ISupportInitialize)(this.ToleranceBox)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// RunButton
@@ -201,16 +201,16 @@ namespace Revolved_Extrude
 			this.CloseButton.UseVisualStyleBackColor = true;
 			this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
 			// 
-			// ZRes
+			// ToleranceLabel
 			// 
-			this.ZRes.AutoSize = true;
-			this.ZRes.Location = new System.Drawing.Point(139, 18);
-			this.ZRes.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-			this.ZRes.Name = "ZRes";
-			this.ZRes.Size = new System.Drawing.Size(69, 16);
-			this.ZRes.TabIndex = 3;
-			this.ZRes.Tag = "t";
-			this.ZRes.Text = "Tolerance";
+			this.ToleranceLabel.AutoSize = true;
+			this.ToleranceLabel.Location = new System.Drawing.Point(139, 18);
+			this.ToleranceLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+			this.ToleranceLabel.Name = "ToleranceLabel";
+			this.ToleranceLabel.Size = new System.Drawing.Size(69, 16);
+			this.ToleranceLabel.TabIndex = 3;
+			this.ToleranceLabel.Tag = "t";
+			this.ToleranceLabel.Text = "Tolerance";
 			// 
 			// RadialRes
 			// 
@@ -230,62 +230,62 @@ namespace Revolved_Extrude
 			this.Radialresbox.Name = "Radialresbox";
 			this.Radialresbox.Size = new System.Drawing.Size(99, 22);
 			this.Radialresbox.TabIndex = 11;
-			this.Radialresbox.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+			this.Radialresbox.TextChanged += new System.EventHandler(this.Radialresbox_TextChanged);
 			// 
-			// numericUpDown1
+			// ToleranceBox
 			// 
-			this.numericUpDown1.DecimalPlaces = 5;
-			this.numericUpDown1.Increment = new decimal(new int[] {
+			this.ToleranceBox.DecimalPlaces = 5;
+			this.ToleranceBox.Increment = new decimal(new int[] {
             1,
             0,
             0,
             327680});
-			this.numericUpDown1.InterceptArrowKeys = false;
-			this.numericUpDown1.Location = new System.Drawing.Point(31, 10);
-			this.numericUpDown1.Margin = new System.Windows.Forms.Padding(4);
-			this.numericUpDown1.Maximum = new decimal(new int[] {
+			this.ToleranceBox.InterceptArrowKeys = false;
+			this.ToleranceBox.Location = new System.Drawing.Point(31, 10);
+			this.ToleranceBox.Margin = new System.Windows.Forms.Padding(4);
+			this.ToleranceBox.Maximum = new decimal(new int[] {
             10,
             0,
             0,
             65536});
-			this.numericUpDown1.Minimum = new decimal(new int[] {
+			this.ToleranceBox.Minimum = new decimal(new int[] {
             1,
             0,
             0,
             327680});
-			this.numericUpDown1.Name = "numericUpDown1";
-			this.numericUpDown1.Size = new System.Drawing.Size(100, 22);
-			this.numericUpDown1.TabIndex = 12;
-			this.numericUpDown1.Value = new decimal(new int[] {
+			this.ToleranceBox.Name = "ToleranceBox";
+			this.ToleranceBox.Size = new System.Drawing.Size(100, 22);
+			this.ToleranceBox.TabIndex = 12;
+			this.ToleranceBox.Value = new decimal(new int[] {
             1,
             0,
             0,
             196608});
-			this.numericUpDown1.ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
+			this.ToleranceBox.ValueChanged += new System.EventHandler(this.ToleranceBox_ValueChanged);
 			// 
-			// checkBox1
+			// InvertCB
 			// 
-			this.checkBox1.AutoSize = true;
-			this.checkBox1.Location = new System.Drawing.Point(31, 80);
-			this.checkBox1.Margin = new System.Windows.Forms.Padding(4);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(102, 20);
-			this.checkBox1.TabIndex = 13;
-			this.checkBox1.Tag = "t";
-			this.checkBox1.Text = "Invert Faces";
-			this.checkBox1.UseVisualStyleBackColor = true;
-			this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.InvertCB.AutoSize = true;
+			this.InvertCB.Location = new System.Drawing.Point(31, 80);
+			this.InvertCB.Margin = new System.Windows.Forms.Padding(4);
+			this.InvertCB.Name = "InvertCB";
+			this.InvertCB.Size = new System.Drawing.Size(102, 20);
+			this.InvertCB.TabIndex = 13;
+			this.InvertCB.Tag = "t";
+			this.InvertCB.Text = "Invert Faces";
+			this.InvertCB.UseVisualStyleBackColor = true;
+			this.InvertCB.CheckedChanged += new System.EventHandler(this.InvertCB_CheckedChanged);
 			// 
 			// Form1
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(341, 174);
-			this.Controls.Add(this.checkBox1);
-			this.Controls.Add(this.numericUpDown1);
+			this.Controls.Add(this.InvertCB);
+			this.Controls.Add(this.ToleranceBox);
 			this.Controls.Add(this.Radialresbox);
 			this.Controls.Add(this.RadialRes);
-			this.Controls.Add(this.ZRes);
+			this.Controls.Add(this.ToleranceLabel);
 			this.Controls.Add(this.CloseButton);
 			this.Controls.Add(this.RunButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -297,7 +297,7 @@ namespace Revolved_Extrude
 			this.Tag = "t";
 			this.Text = "  Revolved Extrude";
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ToleranceBox)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
