@@ -113,8 +113,7 @@ namespace Profile2Surface
         {
             try
             {
-                double dimension = Convert.ToDouble(value);
-                return dimension;
+                return Convert.ToDouble(value);
             }
             catch (System.FormatException)
             {
@@ -135,8 +134,7 @@ namespace Profile2Surface
         {
             try
             {
-                int dimension = Convert.ToInt32(value);
-                return dimension;
+                return Convert.ToInt32(value);
             }
             catch (System.FormatException)
             {

@@ -20,7 +20,7 @@ namespace Profile2Surface
             PointList arcpoints = new PointList();
             Polyline segment = new Polyline();
             int segcount = inpoly.NumSegments;
-            object type = new object();
+            object type;
             double start = 0;
             double end = 0;
             double dist;
@@ -119,10 +119,8 @@ namespace Profile2Surface
         /// </summary>
         public void AlignSurface(Surface s)
         {
-            Point3F suMin;
-            suMin = new Point3F();
-            Point3F suMax;
-            suMax = new Point3F();
+            Point3F suMin = new Point3F();
+            Point3F suMax = new Point3F();
 
             s.GetExtrema(ref suMin, ref suMax);
 

@@ -42,10 +42,8 @@ namespace Profile2Surface
             #endregion
 
                 #region Spin Polyline if Start Point is not at Origin - Upper Right Law of X
-                PointF a;
-                a = new PointF();
-                PointF b;
-                b = new PointF();
+                PointF a = new PointF();
+                PointF b = new PointF();
                 MyPoly.GetExtents(ref a, ref b);
 
                 // Reverses the polyline when its start is more than 0.001 from the leftmost X of
@@ -62,7 +60,6 @@ namespace Profile2Surface
 
                 PointList pl1 = new PointList();
                 PointList pl2 = new PointList();
-                PointList pl3 = new PointList();
                 double max = 0;
 
                 MakePoints mpts = new MakePoints();
@@ -147,8 +144,7 @@ namespace Profile2Surface
         public static string getunits()
         {
             // Returns the enum name that setunits compares against "Millimeters" and "Inches".
-            String currunits = CamBamUI.MainUI.ActiveView.CADFile.DrawingUnits.ToString();
-            return currunits;
+            return CamBamUI.MainUI.ActiveView.CADFile.DrawingUnits.ToString();
         }
         private void ErrorMessage()
         {

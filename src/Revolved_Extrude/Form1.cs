@@ -73,7 +73,7 @@ namespace Revolved_Extrude
 
 		private void InvertCB_CheckedChanged(object sender, EventArgs e)
 		{
-			Params.Invert = (InvertCB.Checked ? true : false);
+			Params.Invert = InvertCB.Checked;
 		}
 
 		private void ToleranceBox_ValueChanged(object sender, EventArgs e)
@@ -83,8 +83,7 @@ namespace Revolved_Extrude
 		
 		private int Text2Int(string value) {
 			try {
-				int dubvalue = Convert.ToInt32(value); 
-				return dubvalue;
+				return Convert.ToInt32(value);
 			} catch (System.FormatException) {
 				// An empty box is treated as 0 without a message, so clearing the field while
 				// typing stays quiet.
