@@ -62,38 +62,38 @@ namespace Profile2Surface
         /// gives diameter 10, i.e. radius 5. Points with X at or left of Min.X, the first point
         /// included, add no ring.
         /// </summary>
-        public PointList MakePolarPoints(PointList pl1)
+        public PointList MakePolarPoints(PointList profilepoints)
         {
-            PointList pp2 = new PointList();
-            PointList pp3 = new PointList();
-            double temp = 0;
+            PointList ringpoints = new PointList();
+            PointList circlepoints = new PointList();
+            double diameter = 0;
 
-            foreach (Point3F p in pl1.Points)
+            foreach (Point3F p in profilepoints.Points)
             {
-                temp = ((p.X - Params.Min.X) * 2);
+                diameter = ((p.X - Params.Min.X) * 2);
 
                 Circle c = new Circle();
-                Polyline[] tempp = new Polyline[1];
+                Polyline[] circlepolys = new Polyline[1];
 
                 
-                if (temp > 0)
+                if (diameter > 0)
                 {
                     c.Center = new Point3F(
                             Params.Min.X,
                             Params.Min.Y,
                             p.Y);
-                    c.Diameter = temp;
+                    c.Diameter = diameter;
                     
-                    tempp = c.ConvertToPolylines(false);
-                    pp3 = PointListUtils.CreatePointlistFromPolyline(tempp[0], Params.RadialResolution);
-                    foreach (Point3F p3 in pp3.Points)
+                    circlepolys = c.ConvertToPolylines(false);
+                    circlepoints = PointListUtils.CreatePointlistFromPolyline(circlepolys[0], Params.RadialResolution);
+                    foreach (Point3F p3 in circlepoints.Points)
                     {
-                        pp2.Add(p3);
+                        ringpoints.Add(p3);
                     }
                     
                 }
             }
-            return pp2;
+            return ringpoints;
         }
 
         /// <summary>

@@ -42,13 +42,13 @@ namespace Profile2Surface
             #endregion
 
                 #region Spin Polyline if Start Point is not at Origin - Upper Right Law of X
-                PointF a = new PointF();
-                PointF b = new PointF();
-                MyPoly.GetExtents(ref a, ref b);
+                PointF extentMin = new PointF();
+                PointF extentMax = new PointF();
+                MyPoly.GetExtents(ref extentMin, ref extentMax);
 
                 // Reverses the polyline when its start is more than 0.001 from the leftmost X of
                 // its extents. After this the first point sits on the spin axis.
-                if (Math.Abs(MyPoly.FirstPoint.X - a.X) >.001)
+                if (Math.Abs(MyPoly.FirstPoint.X - extentMin.X) >.001)
                 {
                     CamBam.ThisApplication.AddLogMessage(TextTranslation.Translate("Reversing Line"));
                     MyPoly.Reverse();
@@ -58,15 +58,15 @@ namespace Profile2Surface
                 // Must come after any reversal, because MakePolarPoints uses Min as the axis.
                 Params.Min = MyPoly.FirstPoint;
 
-                PointList pl1 = new PointList();
-                PointList pl2 = new PointList();
+                PointList profilePoints = new PointList();
+                PointList ringPoints = new PointList();
                 double max = 0;
 
                 MakePoints mpts = new MakePoints();
                 
-                pl1 = mpts.MakeProfilePoints(MyPoly);
+                profilePoints = mpts.MakeProfilePoints(MyPoly);
                 
-                pl2 = mpts.MakePolarPoints(pl1);
+                ringPoints = mpts.MakePolarPoints(profilePoints);
 
                 SurfaceBuilder s_b = new SurfaceBuilder();
                 s_b.Front = new Vector3F(0, 0, 1);
@@ -75,29 +75,29 @@ namespace Profile2Surface
 
                 // Integer division gives the ring count. Example: 500 points with RadialResolution
                 // 100 gives 5 rings.
-                max = pl2.Points.Count / Params.RadialResolution;
+                max = ringPoints.Points.Count / Params.RadialResolution;
 
                 int i = 0;
                 int i2 = 0;
 
                 // Starting at 1 builds max-1 bands, each joining ring i to the next ring i2.
-                for (int num = 1; num < max; num++)
+                for (int ring = 1; ring < max; ring++)
                 {
                     i2 = i + Params.RadialResolution;
-                    for (int num2 = 0; num2 < Params.RadialResolution - 1; num2++)
+                    for (int k = 0; k < Params.RadialResolution - 1; k++)
                     {
                             s_b.AddFacets(
-                                pl2.Points[num2 + i],
-                                pl2.Points[num2 + i + 1],
-                                pl2.Points[num2 + i2 + 1],
-                                pl2.Points[num2 + i2]);
+                                ringPoints.Points[k + i],
+                                ringPoints.Points[k + i + 1],
+                                ringPoints.Points[k + i2 + 1],
+                                ringPoints.Points[k + i2]);
                     }
                     // Closes each band by joining a ring's last point back to its first.
                     s_b.AddFacets(
-                        pl2.Points[i2 - 1], 
-                        pl2.Points[i],
-                        pl2.Points[i2],
-                        pl2.Points[i2+ Params.RadialResolution - 1]);
+                        ringPoints.Points[i2 - 1], 
+                        ringPoints.Points[i],
+                        ringPoints.Points[i2],
+                        ringPoints.Points[i2+ Params.RadialResolution - 1]);
                     i = i + Params.RadialResolution;
                 }
 
@@ -106,14 +106,14 @@ namespace Profile2Surface
                 Point3F pCenter = Params.Min;
                 pCenter.Z = pCenter.Y;
 
-                for (int num2 = 0; num2 < Params.RadialResolution - 1; num2++)
+                for (int k = 0; k < Params.RadialResolution - 1; k++)
                     s_b.AddFacet( 
-                    pl2.Points[num2], 
-                    pl2.Points[num2 + 1],
+                    ringPoints.Points[k], 
+                    ringPoints.Points[k + 1],
                     pCenter);
                 s_b.AddFacet( 
-                    pl2.Points[Params.RadialResolution - 1],
-                    pl2.Points[0],
+                    ringPoints.Points[Params.RadialResolution - 1],
+                    ringPoints.Points[0],
                     pCenter);
 
                 s = s_b.Build();
