@@ -14,13 +14,13 @@ namespace Revolved_Extrude
 		/// </summary>
 		public static void InitPlugin(CamBamUI ui)
 		{
-			string testEx = "Revolved Extrude";
+			string menuText = "Revolved Extrude";
 			var menuItem = new ToolStripMenuItem();
-			menuItem.Text = testEx;
+			menuItem.Text = menuText;
 			menuItem.Click += new System.EventHandler(plugin_clicked);
 
 			var contextmenuItem = new ToolStripMenuItem();
-			contextmenuItem.Text = testEx;
+			contextmenuItem.Text = menuText;
 			contextmenuItem.Click += new System.EventHandler(plugin_clicked);
 
 			ToolStripMenuItem drawsurfacemenu = ui.Menus.mnuDraw.DropDown.Items["mnuDrawSurface"] as ToolStripMenuItem;

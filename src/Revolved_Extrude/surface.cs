@@ -34,7 +34,7 @@ namespace Revolved_Extrude
 			myfile.Add(SurfaceOfRevolution(view.SelectedEntities, Params.RadialResolution, Params.Tolerance, Params.Invert));
 			view.RefreshView();
 		}
-		public static List<Entity> SurfaceOfRevolution(object shapeids, int steps, double t, bool invertfaces) {
+		public static List<Entity> SurfaceOfRevolution(object shapes, int steps, double t, bool invertfaces) {
 			ShapeList shapelist  = new ShapeList();
 			ShapeList regionlist = new ShapeList();
 			Region currentregion = new Region();
@@ -42,12 +42,12 @@ namespace Revolved_Extrude
 			Surface holesurface  = new Surface();
 			List<Entity> reslist = new List<Entity>();
 			shapelist.ApplyTransformations = true;
-			if(shapeids is string ) {
-				shapelist.AddEntities(myfile.Layers[(string)shapeids].Entities);
+			if(shapes is string ) {
+				shapelist.AddEntities(myfile.Layers[(string)shapes].Entities);
 			} else {
-				Entity[] idlist = shapeids as Entity[];
-				foreach (Entity id in idlist) {
-					shapelist.AddEntity(id);
+				Entity[] entitylist = shapes as Entity[];
+				foreach (Entity ent in entitylist) {
+					shapelist.AddEntity(ent);
 				}
 			}
 			// Closed outlines that nest are grouped into regions, each holding an outer curve and
