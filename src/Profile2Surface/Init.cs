@@ -34,7 +34,7 @@ namespace Profile2Surface
             // and we add our plugin dynamically to the end of the submenu
             mnu_draw.DropDownItems.Insert(mnu_draw.DropDownItems.Count, drawitem);
 
-            // We search for an existing menu item in cambam's main menu.
+            // We search for an existing menu item in the view's context menu.
             // You can also add your own main menu entries if you need.
             ToolStripMenuItem conmnu = ui.ViewContextMenus.ViewContextMenu.Items["mnuDraw"] as ToolStripMenuItem;
             // Items are found by their Name. The as-cast yields null when no item has that name.
